@@ -1,0 +1,87 @@
+using System.Windows.Input;
+
+namespace Dalbetix.MyDocsLib
+{
+    /// <summary>
+    /// Singleton routed command that adds a catalog beside the selected one, under the same parent.
+    /// </summary>
+    public class NewSameLevelCatalogCmd
+    {
+
+        static NewSameLevelCatalogCmd _instance;
+        RoutedCommand _requery;
+        bool j;
+
+        public static NewSameLevelCatalogCmd Instance
+        {
+            get
+            {
+                if (_instance == null)
+                    _instance = new NewSameLevelCatalogCmd();
+                return _instance;
+            }
+        }
+
+        public bool CanExcuted
+        {
+            get
+            {
+                return j;
+            }
+            set
+            {
+                j = value;
+            }
+        }
+
+        private NewSameLevelCatalogCmd()
+        {
+            CanExcuted = true;
+            // The text matches NewSubCatalogCmd's. Routed commands are told apart by instance, not
+            // by name.
+            _requery = new RoutedCommand("New Article ParentCatalog", typeof(NewSameLevelCatalogCmd));
+        }
+
+        public static RoutedCommand Requery
+        {
+            get
+            {
+                return Instance._requery;
+            }
+        }
+
+        public void Excuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            Catalog c = Catalog.CreateAsChild();
+            // A selected root catalog has no parent to share, so its sibling goes into Roots, as
+            // with an empty selection.
+            if (MyDocsLibManager.Instance.ArticleManager.SelectedNode == null || (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog == null)
+            {
+                c.Title = "新建目录";
+                MyDocsLibManager.Instance.ArticleManager.Roots.Add(c);
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Same Level ParentCatalog Cmd: Add A New ParentCatalog: " + c.Title + " in 我的知识库/");
+            }
+            else
+            {
+                c.Title = "新建目录";
+                (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog.Childs.Add(c);
+                // The new catalog takes the selected node's parent, both in Childs and as its
+                // ParentCatalog, before GetPath and Save.
+                c.ParentCatalog = (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog;
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Same Level ParentCatalog Cmd: Add A New ParentCatalog: " + c.Title + " in: "+c.GetPath());
+            }
+            MyDocsLibManager.Instance.ArticleManager.Save();
+        }
+
+		/// <summary>
+		/// Same gate as NewSubCatalogCmd: an open solution, then the CanExcuted flag.
+		/// </summary>
+		public void CanExcute(object sender, CanExecuteRoutedEventArgs e)
+		{
+			if (Dalbetix.Core.DalbetixServiceManager.DalbetixSlnService.CurrentSln == null)
+				e.CanExecute = false;
+			else
+				e.CanExecute = CanExcuted;
+		}
+    }
+}

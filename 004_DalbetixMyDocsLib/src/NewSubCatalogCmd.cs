@@ -1,0 +1,86 @@
+using System.Windows.Input;
+
+namespace Dalbetix.MyDocsLib
+{
+    /// <summary>
+    /// Singleton routed command that adds a catalog under the selected one, or at the top level
+    /// when nothing is selected.
+    /// </summary>
+    public class NewSubCatalogCmd
+    {
+        static NewSubCatalogCmd _instance;
+        RoutedCommand _requery;
+        bool i;
+
+        public static NewSubCatalogCmd Instance
+        {
+            get
+            {
+                if (_instance == null)
+                    _instance = new NewSubCatalogCmd();
+                return _instance;
+            }
+        }
+
+        public bool CanExcuted
+        {
+            get
+            {
+                return i;
+            }
+            set
+            {
+                i = value;
+            }
+        }
+
+        private NewSubCatalogCmd()
+        {
+            CanExcuted = true;
+            _requery = new RoutedCommand("New Article ParentCatalog", typeof(NewSubCatalogCmd));
+        }
+
+        public static RoutedCommand Requery
+        {
+            get
+            {
+                return Instance._requery;
+            }
+        }
+
+        public void Excuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            Catalog c = Catalog.CreateAsChild();
+            // With no selection the catalog goes into Roots and gets no ParentCatalog. A null
+            // ParentCatalog is what NewSameLevelCatalogCmd treats as a root.
+            if (MyDocsLibManager.Instance.ArticleManager.SelectedNode == null)
+            {
+                c.Title = "新建目录";
+                MyDocsLibManager.Instance.ArticleManager.Roots.Add(c);
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("新建目录命令: 新建‘"+c.Title+"在‘我的知识库/’路径下");
+            }
+            else
+            {
+                c.Title = "新建目录";
+                (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).Childs.Add(c);
+                // The parent link is set before the log line calls GetPath and before Save.
+                c.ParentCatalog = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog;
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Sub ParentCatalog Cmd: Add A New ParentCatalog: " + (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).Title + " in: " + c.GetPath());
+            }
+            // Both branches save, so the new catalog is kept at once.
+            MyDocsLibManager.Instance.ArticleManager.Save();
+        }
+
+        /// <summary>
+        /// Unlike the article commands, the selection is not checked here, only an open solution
+        /// and then CanExcuted.
+        /// </summary>
+        public void CanExcute(object sender, CanExecuteRoutedEventArgs e)
+        {
+			if (Dalbetix.Core.DalbetixServiceManager.DalbetixSlnService.CurrentSln == null)
+				e.CanExecute = false;
+			else
+				e.CanExecute = CanExcuted;
+        }
+    }
+}

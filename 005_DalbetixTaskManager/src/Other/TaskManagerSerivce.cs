@@ -1,0 +1,11 @@
+using Dalbetix.TaskManager.Models;
+
+namespace Dalbetix.TaskManager.Other
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class TaskManagerSerivce
+    {
+    }
+}

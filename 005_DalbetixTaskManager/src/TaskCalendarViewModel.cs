@@ -1,0 +1,45 @@
+using Dalbetix.Core;
+using Caliburn.Micro;
+using System.ComponentModel;
+
+namespace Dalbetix.TaskManager
+{
+    /// <summary>
+    /// Calendar panel; save, cancel and close do nothing, so closing never prompts or blocks.
+    /// </summary>
+    public sealed class TaskCalendarViewModel : DocumentPanelBase<Dalbetix.TaskManager.TaskManager>
+    {
+        public TaskCalendarViewModel(TaskManager model)
+            : base(model)
+        {
+            DisplayName = "日历表";
+        }
+
+        #region PanelBase实现
+
+        public override void Cancel()
+        {
+
+        }
+
+        public override void PreViewClose(object sender,CancelEventArgs e)
+        {
+
+        }
+
+        public override void Save()
+        {
+
+        }
+
+        /// <summary>
+        /// Each call returns a new view instance.
+        /// </summary>
+        protected override object CreateView()
+        {
+            return new TaskCalendarView();
+        }
+
+        #endregion 
+    }
+}

@@ -1,0 +1,17 @@
+using ICSharpCode.Core;
+using Dalbetix.Core;
+using System.Windows.Input;
+
+namespace Dalbetix.TaskManager
+{
+	public class TaskManagerCmd : AbstractCommand
+	{
+		public override void Run()
+		{
+			// Links the new-task command to its execute and can-execute handlers; Run must be
+			// called before the command can take effect.
+			CommandBinding newTaskCmd = new CommandBinding(NewTaskCmd.Requery,NewTaskCmd.Instance.Excuted,NewTaskCmd.Instance.CanExcute);
+			DalbetixCommandService.CommandBindings.Add(newTaskCmd);
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using ICSharpCode.Core;
+using Dalbetix.Core;
+using System.Windows.Input;
+using Dalbetix.Core.Plugin;
+
+
+namespace Dalbetix.TaskManager
+{
+    /// <summary>
+    /// Plugin startup command. It initialises the task service and then registers the task
+    /// commands.
+    /// </summary>
+    public class TaskManagerLaunchCmd : AbstractCommand
+    {
+        public override void Run()
+        {
+            DalbetixServiceManager.LogServ.Info("初始化任务管理插件......");
+            // The service is initialised before any binding is added, so no bound command can run
+            // before it.
+            TaskManagerService.InitService();
+            DalbetixServiceManager.LogServ.Info("注册任务管理的WPF命令！");
+           
+            // Each binding links a routed command to its singleton's execute and can-execute
+            // handlers, so WPF can query whether the command is enabled.
+            DalbetixCommandService.CommandBindings.Add(new CommandBinding(OpenSummaryViewCmd.Requery, OpenSummaryViewCmd.Instance.Excuted, OpenSummaryViewCmd.Instance.CanExcute));
+            DalbetixCommandService.CommandBindings.Add(new CommandBinding(NewSubTaskSummaryCmd.Requery, NewSubTaskSummaryCmd.Instance.Excuted, NewSubTaskSummaryCmd.Instance.CanExcute));
+            DalbetixCommandService.CommandBindings.Add(new CommandBinding(TaskLabelsEditorCmd.Requery, TaskLabelsEditorCmd.Instance.Excuted, TaskLabelsEditorCmd.Instance.CanExcute));
+            DalbetixCommandService.CommandBindings.Add(new CommandBinding(NewTaskSummaryCmd.Requery, NewTaskSummaryCmd.Instance.Excuted, NewTaskSummaryCmd.Instance.CanExcute));
+            DalbetixCommandService.CommandBindings.Add(new CommandBinding(DelTaskCmd.Requery, DelTaskCmd.Instance.Excuted, DelTaskCmd.Instance.CanExcute));
+            DalbetixCommandService.CommandBindings.Add(new CommandBinding(EditTaskCmd.Requery, EditTaskCmd.Instance.Excuted, EditTaskCmd.Instance.CanExcute));
+            DalbetixCommandService.CommandBindings.Add(new CommandBinding(OpenTaskCalendarViewCmd.Requery, OpenTaskCalendarViewCmd.Instance.Excuted, OpenTaskCalendarViewCmd.Instance.CanExcute));
+          
+           
+            DalbetixServiceManager.LogServ.Info("读取插件配置.......");
+        }
+    }
+}
