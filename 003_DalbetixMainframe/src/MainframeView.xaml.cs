@@ -66,6 +66,14 @@ namespace Dalbetix.Mainframe
                         }
                     }
                 };
+            foreach (var pad in DalbetixServiceManager.DalbetixWorkBenchService.Pads)
+            {
+                var view = (DependencyObject)((IViewAware)pad).GetView();
+                ViewModelBinder.Bind(pad, view, null);
+                var padPanel = new LayoutPanel { DataContext = pad, Content = view };
+                padPanel.SetBinding(BaseLayoutItem.CaptionProperty, new Binding("DisplayName"));
+                this.leftTabContainer.Items.Add(padPanel);
+            }
             // Existing panels are added before the collection handler is subscribed, so none are
             // added twice.
             foreach (var doc in DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels)

@@ -1,0 +1,44 @@
+// Stand-in for DevExpress WPF rich edit (DevExpress.Xpf.RichEdit, .RichEdit.UI): the editor control
+// with the bar manager it serves and its read-only switch, and the colour split button of its bars;
+// no editing surface, they draw nothing of their own; the text of its
+// document is loaded from and saved to a file as is.
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using DevExpress.Xpf.Bars;
+
+namespace DevExpress.Xpf.RichEdit
+{
+    public class RichEditControl : Control
+    {
+        public static readonly DependencyProperty ReadOnlyProperty =
+            DependencyProperty.Register("ReadOnly", typeof(bool), typeof(RichEditControl));
+
+        public bool ReadOnly
+        {
+            get { return (bool)GetValue(ReadOnlyProperty); }
+            set { SetValue(ReadOnlyProperty, value); }
+        }
+
+        public BarManager BarManager { get; set; }
+
+        private string _document = "";
+
+        public void LoadDocument(string fileName)
+        {
+            _document = File.ReadAllText(fileName);
+        }
+
+        public void SaveDocument(string fileName)
+        {
+            File.WriteAllText(fileName, _document);
+        }
+    }
+}
+
+namespace DevExpress.Xpf.RichEdit.UI
+{
+    public class BarSplitButtonColorEditItem : BarSplitButtonItem
+    {
+    }
+}

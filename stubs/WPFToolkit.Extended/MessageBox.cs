@@ -1,0 +1,18 @@
+// Stand-in for the Extended WPF Toolkit's MessageBox: asks through WPF's own MessageBox.
+using System.Windows;
+
+namespace Microsoft.Windows.Controls
+{
+    public static class MessageBox
+    {
+        public static MessageBoxResult Show(string messageText, string caption, MessageBoxButton button)
+        {
+            return System.Windows.MessageBox.Show(messageText, caption, button);
+        }
+
+        public static MessageBoxResult Show(string messageText, string caption, MessageBoxButton button, MessageBoxImage icon)
+        {
+            return System.Windows.MessageBox.Show(messageText, caption, button, icon);
+        }
+    }
+}
