@@ -52,7 +52,6 @@ namespace ICSharpCode.Core
     {
         internal string Name;
         readonly List<string> importFiles = new List<string>();
-        List<Assembly> assemblies;
 
         internal static AddIn Load(string fileName, Dictionary<string, KeyValuePair<AddIn, string>> doozers, Dictionary<string, List<Codon>> paths)
         {
@@ -93,17 +92,13 @@ namespace ICSharpCode.Core
         }
 
         /// <summary>
-        /// Creates the class from the first imported assembly that has it; null when none has it.
+        /// Creates the class from the first imported assembly, in file order, that has it; null when none has it.
         /// </summary>
         public object CreateObject(string className)
         {
-            if (assemblies == null)
+            foreach (string importFile in importFiles)
             {
-                assemblies = importFiles.Select(Assembly.LoadFrom).ToList();
-            }
-            foreach (Assembly assembly in assemblies)
-            {
-                Type type = assembly.GetType(className);
+                Type type = Assembly.LoadFrom(importFile).GetType(className);
                 if (type != null)
                 {
                     return Activator.CreateInstance(type);

@@ -1,7 +1,6 @@
 // Stand-in for ICSharpCode.Core: properties kept in an XML file, resources folder, string tag providers.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -71,11 +70,6 @@ namespace ICSharpCode.Core
         public static string Get(string key)
         {
             return properties[key];
-        }
-
-        public static void Set<T>(string key, T value)
-        {
-            properties[key] = Convert.ToString(value, CultureInfo.InvariantCulture);
         }
     }
 

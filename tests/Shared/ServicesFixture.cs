@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml.Linq;
 using Dalbetix.Core;
 using Xunit;
 
@@ -25,6 +26,9 @@ namespace Dalbetix.Tests
             }
             Directory.CreateDirectory(Path.Combine(Root, "Data", "GobalConfig"));
             SlnDir = Directory.CreateDirectory(Path.Combine(Root, "Slns")).FullName;
+            // The settings a user keeps: new solutions go to SlnDir.
+            new XElement("Properties", new XElement("Property", new XAttribute("key", "DefaultSlnDir"), new XAttribute("value", SlnDir)))
+                .Save(Path.Combine(Root, "Data", "GobalConfig", "DalbetixProperties.xml"));
             try
             {
                 Manager = DalbetixServiceManager.Instance;
