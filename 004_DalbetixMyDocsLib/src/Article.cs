@@ -4,8 +4,6 @@ using System;
 using System.IO;
 using System.Xml.Linq;
 using Dalbetix.Core;
-using Dalbetix.Core.Crypt;
-using Dalbetix.Core.Exts;
 using Csla;
 using Csla.Core;
 using Csla.Rules;

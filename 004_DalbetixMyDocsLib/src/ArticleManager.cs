@@ -5,8 +5,6 @@ using System.Collections.ObjectModel;
 using System.Xml.Linq;
 using Caliburn.Micro;
 using Dalbetix.Core;
-using Dalbetix.Core.Services;
-using Dalbetix.Core.Dock.ViewModels;
 using Csla;
 
 namespace Dalbetix.MyDocsLib

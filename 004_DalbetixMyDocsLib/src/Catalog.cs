@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
-using Dalbetix.Core.Exts;
 using Csla;
 using System.Windows;
 using Csla.Core;

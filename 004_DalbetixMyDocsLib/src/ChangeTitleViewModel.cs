@@ -2,7 +2,6 @@
 using System.ComponentModel;
 using System.Windows;
 using Dalbetix.Core;
-using Dalbetix.Core.Events;
 
 #endregion
 

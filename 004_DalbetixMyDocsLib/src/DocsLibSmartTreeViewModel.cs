@@ -11,6 +11,7 @@ namespace Dalbetix.MyDocsLib
         public DocsLibSmartTreeViewModel()
         {
             Model = MyDocsLibManager.Instance;
+            DisplayName = "我的知识库";
         }
 
         protected override object CreateView()

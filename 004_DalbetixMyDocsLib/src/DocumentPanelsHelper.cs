@@ -1,8 +1,4 @@
 using Dalbetix.Core;
-using Dalbetix.Core.ViewModels;
-using Dalbetix.Core.Controls.Documents;
-using Dalbetix.MyDocsLib.ViewModel;
-using Dalbetix.MyDocsLib.Controls;
  
 namespace Dalbetix.MyDocsLib
 {

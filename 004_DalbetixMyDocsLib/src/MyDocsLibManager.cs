@@ -1,7 +1,6 @@
 using System.Windows;
 using ICSharpCode.Core;
 using Dalbetix.Core;
-using Dalbetix.MyDocsLib.Base;
 namespace Dalbetix.MyDocsLib
 {
     /// <summary>
