@@ -7,7 +7,6 @@ namespace Dalbetix.TaskManager
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using Core.Commands.Category;
     
     #endregion
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Csla;
+using Dalbetix.Core;
 using System.ComponentModel;
 
 namespace Dalbetix.TaskManager

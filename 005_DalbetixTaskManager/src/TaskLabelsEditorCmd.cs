@@ -8,7 +8,6 @@ namespace Dalbetix.TaskManager
     using System.Windows.Input;
 
     using Caliburn.Micro;
-    using Core.Commands.Category;
 
     #endregion
 

@@ -1,6 +1,7 @@
 using ICSharpCode.Core;
 using Dalbetix.Core;
 using System.Windows.Input;
+using NewTaskCmd = Dalbetix.TaskManager.NewTaskSummaryCmd;
 
 namespace Dalbetix.TaskManager
 {

@@ -1,7 +1,6 @@
 using ICSharpCode.Core;
 using Dalbetix.Core;
 using System.Windows.Input;
-using Dalbetix.Core.Plugin;
 
 
 namespace Dalbetix.TaskManager

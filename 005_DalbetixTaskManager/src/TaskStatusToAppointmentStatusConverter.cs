@@ -32,5 +32,14 @@ namespace Dalbetix.TaskManager
                     return state;
             return null;
         }
+
+        /// <summary>
+        /// Gives back the type of the chosen storage status.
+        /// </summary>
+        public object ConvertBack(object value, Type targetType, object parameter,
+            System.Globalization.CultureInfo culture)
+        {
+            return (value as AppointmentStatus).Type;
+        }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for DevExpress WPF rich edit (DevExpress.Xpf.RichEdit, .RichEdit.UI): the editor control
-// with the bar manager it serves and its read-only switch, and the colour split button of its bars;
-// no editing surface, they draw nothing of their own; the text of its
-// document is loaded from and saved to a file as is.
+// with the bar manager it serves, its read-only switch and its document's text (loaded from and saved
+// to a file as is), and the colour split button of its bars; no editing surface, nothing drawn.
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
