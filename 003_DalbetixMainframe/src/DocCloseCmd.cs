@@ -37,6 +37,8 @@ namespace Dalbetix.Mainframe
                 //关闭文档
                 DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels.Remove(
                     (parameter as DocumentPanel).DataContext as IDocumentPanel);
+                // The view model keeps its view: the closed tab lets go of it, so it can be shown again.
+                (parameter as DocumentPanel).Content = null;
             }
             
         }
