@@ -26,10 +26,11 @@ namespace Dalbetix.Mainframe
             #region 绑定 DxBarManager
 
             // Bar items from the workbench service are added after InitializeComponent, next to
-            // those declared in XAML.
+            // those declared in XAML, and shown in the ribbon's workbench group.
             foreach (var bar in DalbetixServiceManager.DalbetixWorkBenchService.BarItems)
             {
                 DxBarManager.Items.Add(bar);
+                grpWorkbench.Items.Add(bar);
             }
 
             DalbetixServiceManager.DalbetixWorkBenchService.PropertyChanged += (sender, args) =>

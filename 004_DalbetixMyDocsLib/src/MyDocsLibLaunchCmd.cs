@@ -1,6 +1,7 @@
 using ICSharpCode.Core;
 using Dalbetix.Core;
 using System.Windows.Input;
+using DevExpress.Xpf.Bars;
 
 namespace Dalbetix.MyDocsLib
 {
@@ -24,6 +25,18 @@ namespace Dalbetix.MyDocsLib
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(NewSameLevelCatalogCmd.Requery, NewSameLevelCatalogCmd.Instance.Excuted, NewSameLevelCatalogCmd.Instance.CanExcute));
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(RenameCmd.Requery, RenameCmd.Instance.Excuted, RenameCmd.Instance.CanExcute));
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(SaveDocCmd.Requery, SaveDocCmd.Instance.Excuted, SaveDocCmd.Instance.CanExcute));
+            // One ribbon button per bound command; the two catalog commands share a RoutedCommand
+            // name, so each button has its own caption.
+            var barItems = DalbetixServiceManager.DalbetixWorkBenchService.BarItems;
+            barItems.Add(new BarButtonItem { Content = "新建文章", Command = NewArticleCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "编辑文章", Command = EditArticleCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "预览文章", Command = PreviewArticleCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "删除文章", Command = DeleteArticleCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "删除目录", Command = DeleteCatalogCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "新建子目录", Command = NewSubCatalogCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "新建同级目录", Command = NewSameLevelCatalogCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "修改标题", Command = RenameCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "保存文档", Command = SaveDocCmd.Requery });
         }
     }
 }

@@ -1,6 +1,7 @@
 using ICSharpCode.Core;
 using Dalbetix.Core;
 using System.Windows.Input;
+using DevExpress.Xpf.Bars;
 
 
 namespace Dalbetix.TaskManager
@@ -28,6 +29,15 @@ namespace Dalbetix.TaskManager
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(DelTaskCmd.Requery, DelTaskCmd.Instance.Excuted, DelTaskCmd.Instance.CanExcute));
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(EditTaskCmd.Requery, EditTaskCmd.Instance.Excuted, EditTaskCmd.Instance.CanExcute));
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(OpenTaskCalendarViewCmd.Requery, OpenTaskCalendarViewCmd.Instance.Excuted, OpenTaskCalendarViewCmd.Instance.CanExcute));
+            // One ribbon button per bound command; the main window shows them in its own group.
+            var barItems = DalbetixServiceManager.DalbetixWorkBenchService.BarItems;
+            barItems.Add(new BarButtonItem { Content = "任务报表", Command = OpenSummaryViewCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "新建子任务", Command = NewSubTaskSummaryCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "任务标签编辑", Command = TaskLabelsEditorCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "新建任务", Command = NewTaskSummaryCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "删除任务", Command = DelTaskCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "编辑任务", Command = EditTaskCmd.Requery });
+            barItems.Add(new BarButtonItem { Content = "日历表", Command = OpenTaskCalendarViewCmd.Requery });
           
            
             DalbetixServiceManager.LogServ.Info("读取插件配置.......");

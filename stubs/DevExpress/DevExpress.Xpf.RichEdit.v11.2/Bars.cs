@@ -3,6 +3,7 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using System.Windows.Markup;
 
 namespace DevExpress.Xpf.Bars
@@ -15,6 +16,8 @@ namespace DevExpress.Xpf.Bars
     public class BarItem : FrameworkContentElement
     {
         public object Content { get; set; }
+
+        public ICommand Command { get; set; }
     }
 
     public class BarButtonItem : BarItem

@@ -36,6 +36,8 @@ namespace DevExpress.Xpf.Ribbon
         public string Caption { get; set; }
 
         public Collection<BarItemLink> ItemLinks { get; } = new Collection<BarItemLink>();
+
+        public Collection<BarItem> Items { get; } = new Collection<BarItem>();
     }
 
     [ContentProperty("ItemLinks")]
