@@ -63,6 +63,8 @@ namespace Dalbetix.MyDocsLib
             {
                 view.RECArticle.LoadDocument(Model.DocumentPath);
             }
+            // Subscribed after the load, so only the user's edits make the article dirty.
+            view.RECArticle.ContentChanged += (sender, args) => Model.MakeDirty();
             return view;
         }
     }

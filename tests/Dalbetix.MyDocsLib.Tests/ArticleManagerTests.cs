@@ -97,7 +97,7 @@ namespace Dalbetix.Tests
         }
 
         [Fact]
-        public void DeletesRemoveNodesAndTheArticleDocument()
+        public void DeletesAndRenamesWithoutSaveRemainAfterExit()
         {
             Open("Del");
             var a = _manager.Roots[0];
@@ -112,6 +112,13 @@ namespace Dalbetix.Tests
             Assert.Empty(a.Childs);
             _manager.DelCatalog(a);
             Assert.Equal(new[] { "C" }, _manager.Roots.Select(r => r.Title));
+            // As the rename dialog's title field, then exit as Program does.
+            _manager.Roots[0].Title = "D";
+            _fixture.Manager.OnShutDown();
+            DalbetixServiceManager.DalbetixSlnService.CloseAndSaveCurrentSln();
+
+            DalbetixServiceManager.DalbetixSlnService.OpenSln(_fixture.SlnPath("Del"));
+            Assert.Equal("D[]", string.Join(",", _manager.Roots.Select(r => r.Title + "[" + Describe(r.Childs) + "]")));
         }
 
         [Fact]

@@ -96,7 +96,6 @@ namespace Dalbetix.TaskManager.Tests
             step.CirculateInfo.CirculateType = CirculateType.Monthly;
             plan.ChildTasks.Add(step);
             TaskManager.Instance.TaskRoots.Add(plan);
-            TaskManager.Instance.Save();
             DalbetixServiceManager.DalbetixSlnService.CloseAndSaveCurrentSln();
 
             DalbetixServiceManager.DalbetixSlnService.OpenSln(_services.SlnPath("Tasks"));

@@ -70,6 +70,8 @@ namespace Dalbetix.Core
         {
             if (CurrentSln != null)
             {
+                // The plug-ins save their files into the solution on this event, before it is packaged.
+                OnSlnClosed(null, null);
                 CurrentSln.Package();
                 CurrentSln = null;
             }

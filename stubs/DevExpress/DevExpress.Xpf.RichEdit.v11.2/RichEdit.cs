@@ -1,6 +1,8 @@
 // Stand-in for DevExpress WPF rich edit (DevExpress.Xpf.RichEdit, .RichEdit.UI): the editor control
 // with the bar manager it serves, its read-only switch and its document's text (loaded from and saved
-// to a file as is), and the colour split button of its bars; no editing surface, nothing drawn.
+// to a file as is), and the colour split button of its bars; no editing surface, nothing drawn, so
+// ContentChanged is never raised here.
+using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -20,6 +22,8 @@ namespace DevExpress.Xpf.RichEdit
         }
 
         public BarManager BarManager { get; set; }
+
+        public event EventHandler ContentChanged;
 
         private string _document = "";
 
