@@ -33,11 +33,13 @@ namespace Dalbetix.TaskManager
         }
 
         /// <summary>
-        /// Each call returns a new view instance.
+        /// Each call returns a new view instance, whose calendar shows the task service's storage.
         /// </summary>
         protected override object CreateView()
         {
-            return new TaskCalendarView();
+            var view = new TaskCalendarView();
+            view.SchedulerControl.Storage = new TaskDataContext().SchedulerStorage;
+            return view;
         }
 
         #endregion 

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.Xpf.Grid's tree list: a plain TreeListControl (draws nothing) holding
-// the ItemsSource, columns and view that TaskSummaryView sets, and the row/node types its row
-// template reads.
+// the ItemsSource, columns and view (with its selected rows) that TaskSummaryView sets, and the
+// row/node types its row template reads.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
@@ -43,6 +43,16 @@ namespace DevExpress.Xpf.Grid
 
     public class TreeListView : DependencyObject
     {
+        public static readonly DependencyProperty SelectedRowsProperty =
+            DependencyProperty.Register("SelectedRows", typeof(ObservableCollection<object>), typeof(TreeListView));
+
+        // The selected rows' items; nothing is drawn or selected here, so this stays as it is set.
+        public ObservableCollection<object> SelectedRows
+        {
+            get { return (ObservableCollection<object>)GetValue(SelectedRowsProperty); }
+            set { SetValue(SelectedRowsProperty, value); }
+        }
+
         public TreeDerivationMode TreeDerivationMode { get; set; }
 
         public string ChildNodesPath { get; set; }

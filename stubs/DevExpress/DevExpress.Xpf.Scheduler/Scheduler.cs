@@ -1,5 +1,5 @@
 // Stand-in for DevExpress.Xpf.Scheduler: the storage of appointment labels and statuses, and a
-// plain SchedulerControl (draws nothing) with its three menu customization lists. The storage
+// plain SchedulerControl (draws nothing) with its storage and three menu customization lists. The storage
 // classes hold no WPF-typed field (a label keeps its colour as ARGB), so they load under Mono;
 // only AppointmentLabel's Color members name a WPF type, as its callers do.
 using System.Collections.ObjectModel;
@@ -27,6 +27,8 @@ namespace DevExpress.Xpf.Scheduler
         public ObservableCollection<object> TimeRulerMenuCustomizations { get; }
 
         public ObservableCollection<object> AppointmentMenuCustomizations { get; }
+
+        public SchedulerStorage Storage { get; set; }
     }
 
     public class SchedulerStorage
