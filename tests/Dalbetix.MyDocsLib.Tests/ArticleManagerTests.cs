@@ -118,7 +118,7 @@ namespace Dalbetix.Tests
             DalbetixServiceManager.DalbetixSlnService.CloseAndSaveCurrentSln();
 
             DalbetixServiceManager.DalbetixSlnService.OpenSln(_fixture.SlnPath("Del"));
-            Assert.Equal("D[]", string.Join(",", _manager.Roots.Select(r => r.Title + "[" + Describe(r.Childs) + "]")));
+            Assert.Equal("dddddddd-0000-0000-0000-000000000004D[]", Describe(_manager.Roots));
         }
 
         [Fact]
