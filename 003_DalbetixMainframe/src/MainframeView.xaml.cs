@@ -30,7 +30,7 @@ namespace Dalbetix.Mainframe
             foreach (var bar in DalbetixServiceManager.DalbetixWorkBenchService.BarItems)
             {
                 DxBarManager.Items.Add(bar);
-                grpWorkbench.Items.Add(bar);
+                grpWorkbench.ItemLinks.Add(bar);
             }
 
             DalbetixServiceManager.DalbetixWorkBenchService.PropertyChanged += (sender, args) =>

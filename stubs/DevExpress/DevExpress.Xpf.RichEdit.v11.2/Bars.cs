@@ -1,5 +1,6 @@
 // Stand-in for DevExpress WPF bars (DevExpress.Xpf.Bars): the bar manager, its bar items and the
-// links that name them by BarItemName; they only hold what the XAML sets and draw nothing of their own.
+// links that name them by BarItemName or hold the item they were added for; they only hold what the
+// XAML and code set and draw nothing of their own.
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -45,6 +46,18 @@ namespace DevExpress.Xpf.Bars
     public class BarItemLink : FrameworkContentElement
     {
         public string BarItemName { get; set; }
+
+        public BarItem Item { get; internal set; }
+    }
+
+    public class BarItemLinkCollection : Collection<BarItemLink>
+    {
+        public BarItemLink Add(BarItem item)
+        {
+            var link = new BarItemLink { Item = item };
+            Add(link);
+            return link;
+        }
     }
 
     public class BarButtonItemLink : BarItemLink

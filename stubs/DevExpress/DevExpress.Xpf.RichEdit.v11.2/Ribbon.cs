@@ -35,9 +35,7 @@ namespace DevExpress.Xpf.Ribbon
     {
         public string Caption { get; set; }
 
-        public Collection<BarItemLink> ItemLinks { get; } = new Collection<BarItemLink>();
-
-        public Collection<BarItem> Items { get; } = new Collection<BarItem>();
+        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
     }
 
     [ContentProperty("ItemLinks")]
