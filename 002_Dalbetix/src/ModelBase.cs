@@ -192,13 +192,12 @@ namespace Dalbetix
         }
 
         /// <summary>
-        /// This returns the same instance instead of the object the DataPortal sends back, so any
-        /// changes made on that copy are not seen by the caller.
+        /// Returns the object the DataPortal sends back, so changes made during the save are seen
+        /// by the caller.
         /// </summary>
         public override T Save()
         {
-            DataPortal.Update(this);
-            return this as T;
+            return DataPortal.Update(this as T);
         }
 
         /// <summary>
@@ -206,8 +205,6 @@ namespace Dalbetix
         /// </summary>
         protected void Child_Update()
         {
-            // The default Updating calls Save, which goes back through DataPortal.Update; an
-            // override that also saves would run the update twice.
             if (Updating())
             {
                 DoUpdate();
@@ -223,9 +220,6 @@ namespace Dalbetix
         /// </summary>
         protected virtual bool Updating()
         {
-            // Because the guard returns true after saving, DoUpdate and Updated run after the save
-            // has already happened.
-            Save();
             return true;
         }
 

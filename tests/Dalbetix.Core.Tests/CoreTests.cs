@@ -60,6 +60,10 @@ namespace Dalbetix.Tests
             Assert.Equal(_fixture.SlnDir, sln.LocatedDir);
             Assert.True(File.Exists(Path.Combine(sln.TempDir, "Opened.xml")));
             Assert.Equal(Path.Combine(_fixture.SlnDir, "Opened.agsln"), DalbetixServiceManager.DalbetixSlnService.RecentlyUsedSlns[0]);
+            using (ZipFile zip = ZipFile.Read(Path.Combine(_fixture.SlnDir, "Opened.agsln")))
+            {
+                Assert.All(zip.Where(entry => !entry.IsDirectory), entry => Assert.Equal(EncryptionAlgorithm.WinZipAes256, entry.Encryption));
+            }
         }
 
         [Fact]
@@ -97,6 +101,10 @@ namespace Dalbetix.Tests
             Assert.True(sln.IsValid);
             sln.LocatedDir = Path.Combine(_fixture.Root, "Missing");
             Assert.False(sln.IsValid);
+
+            // A gap in the numbers: the name that the count gives is taken.
+            File.WriteAllText(Path.Combine(_fixture.SlnDir, "DefaultSln_" + (count + 1) + ".agsln"), "");
+            Assert.Equal("DefaultSln_" + (count + 2), DalbetixSln.CreateAsChild().SlnName);
         }
 
         [Fact]

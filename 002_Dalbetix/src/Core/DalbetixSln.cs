@@ -77,9 +77,10 @@ namespace Dalbetix.Core
                 // "DefaultSln_0".
                 if (Directory.Exists(ICSharpCode.Core.PropertyService.Get("DefaultSlnDir")))
                 count = Directory.GetFiles(ICSharpCode.Core.PropertyService.Get("DefaultSlnDir"), "*.agsln").Count();
-                // The suffix is the number of .agsln files already there; for example, three files
-                // give "DefaultSln_3". The name can clash with an existing file if numbers have
-                // gaps.
+                // The suffix starts at the number of .agsln files already there and goes up past
+                // any name taken; for example, three files give "DefaultSln_3" unless that exists.
+                while (File.Exists(Path.Combine(ICSharpCode.Core.PropertyService.Get("DefaultSlnDir"), "DefaultSln_" + count + ".agsln")))
+                    count++;
                 SlnName = "DefaultSln_" + count;
                 // TempDir is derived from SlnName, so it must be set after the name; the same path
                 // rule appears in DoFetch, the name rule and InitializeSln.
@@ -182,6 +183,7 @@ namespace Dalbetix.Core
                 //添加密码
                 if (Password.Length != 0)
                 {
+                    zip.Encryption = EncryptionAlgorithm.WinZipAes256;
                     zip.Password = Password;
                 }
                 zip.AddDirectory(TempDir);
