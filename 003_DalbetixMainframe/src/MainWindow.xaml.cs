@@ -21,8 +21,6 @@ namespace Dalbetix.Mainframe
 		public MainWindow()
 		{
 			InitializeComponent();
-			// The XAML binding on MainframeContent resolves against this window.
-			DataContext = this;
 			// Bindings already registered are copied first; the handler below then keeps this
 			// window in step with later additions and removals.
 			CommandBindings.AddRange(DalbetixCommandService.CommandBindings);
@@ -30,6 +28,8 @@ namespace Dalbetix.Mainframe
 			var model = new MainframeViewModel();
 			MainframeContent = new MainframeView();
 			ViewModelBinder.Bind(model, MainframeContent, null);
+			// The XAML binding on MainframeContent resolves against this window, once the view is set.
+			DataContext = this;
 		}
 
 		private void CommandBindingsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
