@@ -15,17 +15,16 @@ namespace Dalbetix.MyDocsLib
             this.InitializeComponent();
         }
         /// <summary>
-        /// Preview tunnels before the TreeViewItem handles the click, so SelectedItem is the
-        /// selection from before this click. On a double-click the first click has already selected
-        /// the node.
+        /// Preview tunnels before the TreeViewItem handles the click, so SelectedItem is still the
+        /// selection from before this click: the clicked node is the panel's DataContext. On a
+        /// double-click the first click has already selected the node.
         /// </summary>
         private void StackPanel_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             StackPanel panel = sender as StackPanel;
-            // When nothing is selected, even a double-click does not toggle expansion.
-            if (tvMyDocsTree.SelectedItem != null)
+            if (panel.DataContext != null)
             {
-                object selected = tvMyDocsTree.SelectedItem;
+                object selected = panel.DataContext;
                 if (selected is IArticleNode)
                 {
                     MyDocsLibManager.Instance.ArticleManager.SelectedNode = selected as IArticleNode;

@@ -16,7 +16,7 @@ namespace Dalbetix.MyDocsLib
             {
                 if (docPanel.Content==view)
                 {
-                    DalbetixServiceManager.DalbetixWorkBenchService.FocusedDocumentPanel = view;
+                    DalbetixServiceManager.DalbetixWorkBenchService.FocusedDocumentPanel = docPanel;
                     return true;
                 }
             }

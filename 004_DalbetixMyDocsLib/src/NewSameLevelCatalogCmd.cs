@@ -74,14 +74,15 @@ namespace Dalbetix.MyDocsLib
         }
 
 		/// <summary>
-		/// Same gate as NewSubCatalogCmd: an open solution, then the CanExcuted flag.
+		/// Same gate as NewSubCatalogCmd: an open solution and no article selected, then the
+		/// CanExcuted flag.
 		/// </summary>
 		public void CanExcute(object sender, CanExecuteRoutedEventArgs e)
 		{
 			if (Dalbetix.Core.DalbetixServiceManager.DalbetixSlnService.CurrentSln == null)
 				e.CanExecute = false;
 			else
-				e.CanExecute = CanExcuted;
+				e.CanExecute = CanExcuted && !(MyDocsLibManager.Instance.ArticleManager.SelectedNode is Article);
 		}
     }
 }

@@ -72,15 +72,14 @@ namespace Dalbetix.MyDocsLib
         }
 
         /// <summary>
-        /// Unlike the article commands, the selection is not checked here, only an open solution
-        /// and then CanExcuted.
+        /// Enabled with an open solution and a catalog or no node selected, then as CanExcuted says.
         /// </summary>
         public void CanExcute(object sender, CanExecuteRoutedEventArgs e)
         {
 			if (Dalbetix.Core.DalbetixServiceManager.DalbetixSlnService.CurrentSln == null)
 				e.CanExecute = false;
 			else
-				e.CanExecute = CanExcuted;
+				e.CanExecute = CanExcuted && !(MyDocsLibManager.Instance.ArticleManager.SelectedNode is Article);
         }
     }
 }
