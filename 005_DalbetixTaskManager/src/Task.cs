@@ -260,14 +260,13 @@ namespace Dalbetix.TaskManager
                 Description = @"无备注";
 
                 #region 任务重复信息添加
-                // This RecurrenceInfo object is built but never assigned to the RecurrenceInfo
-                // property, so a new task keeps that string unset.
                 DevExpress.XtraScheduler.RecurrenceInfo info = new DevExpress.XtraScheduler.RecurrenceInfo(System.DateTime.Now, 100);
                 info.Type = DevExpress.XtraScheduler.RecurrenceType.Daily;
                 info.Periodicity = 3;
                 info.DayNumber = 2;
                 info.Range = DevExpress.XtraScheduler.RecurrenceRange.NoEndDate;
                 info.End = new DateTime(2020, 3, 3);
+                RecurrenceInfo = info.ToXml();
                 #endregion
 
                 AppType = 1;
@@ -283,13 +282,12 @@ namespace Dalbetix.TaskManager
         /// <param name="fetchParam"></param>
         protected override void DoFetch(object fetchParam)
         {
-            // Fetched tasks get a fresh empty Childs collection, but TasksChildChanged is not
-            // attached here, so adding children to a fetched task does not update parent links,
-            // leaf lists or dates.
+            // Fetched tasks get a fresh empty Childs collection, followed as in DoCreate.
             base.DoFetch(fetchParam);
             using (BypassPropertyChecks)
             {
                 Childs = new ObservableCollection<Task>();
+                Childs.CollectionChanged += TasksChildChanged;
             }
         }
         /// <summary>
@@ -340,8 +338,7 @@ namespace Dalbetix.TaskManager
         private void AddProgressRule()
         {
             // Progress and status drive each other: 100 gives Finished, any other value gives
-            // InProgress. The status rule then resets Progress (InProgress gives 0), so a value
-            // such as 40 does not survive a status change.
+            // InProgress. The status rule then keeps a partial value such as 40.
             CommonRules.Lambda lambda = new CommonRules.Lambda(ProgressProperty, (t) =>
             {
                 Task task = t.Target as Task;
@@ -368,15 +365,16 @@ namespace Dalbetix.TaskManager
               {
                   //当子节点完成或者是被放弃的时候设置进度为100%
                   Task task = t.Target as Task;
-                  // Mapping: Finished or Abandon gives 100, InProgress gives 0, any other status
-                  // gives 50.
+                  // Mapping: Finished or Abandon gives 100, InProgress keeps a partial progress (a
+                  // finished one goes back to 0), any other status gives 50.
                   if (task.TaskStatus == Dalbetix.TaskManager.TaskStatus.Finished || task.TaskStatus == Dalbetix.TaskManager.TaskStatus.Abandon)
                   {
                       task.Progress = 100;
                   }
                   else if (task.TaskStatus == Dalbetix.TaskManager.TaskStatus.InProgress)
                   {
-                      task.Progress = 0;
+                      if (task.Progress == 100)
+                          task.Progress = 0;
                   }
                   else
                   {
@@ -386,16 +384,18 @@ namespace Dalbetix.TaskManager
                   Task parent = task.ParentTask;
                   while (parent != null)
                   {
-                      // Parent progress is the sum of integer-divided child shares, so it can fall
-                      // short of 100. Example: 3 children at 100 give 33+33+33 = 99. A parent with
-                      // no children stays 0.
+                      // Parent progress is the children's sum divided once, so 3 children at 100
+                      // give 100. A parent with no children stays 0.
                       parent.Progress = 0;
+                      int sum = 0;
                       foreach (Task t0 in parent.Childs)
                       {
-                          // Each assignment to parent.Progress triggers the parent's progress
-                          // rule, which also sets the parent's status.
-                          parent.Progress += t0.Progress / parent.Childs.Count;
+                          sum += t0.Progress;
                       }
+                      // The assignment triggers the parent's progress rule, which also sets the
+                      // parent's status.
+                      if (parent.Childs.Count != 0)
+                          parent.Progress = sum / parent.Childs.Count;
                       parent = parent.ParentTask;
                   }
                   #endregion
@@ -474,8 +474,7 @@ namespace Dalbetix.TaskManager
             CommonRules.Lambda lambda = new CommonRules.Lambda(SubjectProperty, (t) =>
             {
                 Task task = t.Target as Task;
-                // Only the exact empty string is rejected; null or whitespace passes.
-                if (task.Subject == "")
+                if (string.IsNullOrWhiteSpace(task.Subject))
                     t.AddErrorResult("请填写一个主题");
             });
             BusinessRules.AddRule(lambda);
@@ -531,8 +530,9 @@ namespace Dalbetix.TaskManager
             
             StartDT = Childs[0].StartDT;
             // Seed from the first child, then widen to the earliest start and latest end among all
-            // children.
+            // children. The start rule ran against the old end, so it is checked again.
             EndDT = Childs[0].EndDT;
+            BusinessRules.CheckRules(StartDTProperty);
             foreach (Task t in Childs)
             {
                 if ((t.StartDT - StartDT).Ticks < 0)
@@ -604,11 +604,15 @@ namespace Dalbetix.TaskManager
             {
                 foreach (Task task in e.OldItems)
                 {
+                    // The link is still set here, so the status rule recomputes this parent's
+                    // progress from the children left; then the removed task is let go.
                     task.BusinessRules.CheckRules(TaskStatusProperty);
+                    if (TaskManagerService.TaskManager != null)
+                        TaskManagerService.TaskManager.LeafTasks.Remove(task);
+                    task.ParentTask = null;
                 }
-                // A parent whose last child was removed goes back into LeafTasks. This branch does
-                // not check TaskManager for null.
-                if (Childs.Count == 0)
+                // A parent whose last child was removed goes back into LeafTasks.
+                if (Childs.Count == 0 && TaskManagerService.TaskManager != null)
                 {
                     TaskManagerService.TaskManager.LeafTasks.Add(this);
                 }

@@ -245,7 +245,7 @@ namespace Dalbetix.TaskManager
 				// turn.
 				foreach (var cel in data.Elements("TaskInfo"))
 				{
-					ChildTasks.Add(TaskInfo.FetchAsChild(cel));
+					AddSubTask(TaskInfo.FetchAsChild(cel));
 				}
 			}
 		}
@@ -280,9 +280,9 @@ namespace Dalbetix.TaskManager
 					else
 					{
 						// Siblings are the parent's ChildTasks, or the manager's root list for a
-						// top-level task. The check uses Parent, which only AddSubTask sets, so a
-						// task that is loaded or added straight into ChildTasks is compared
-						// against the roots instead.
+						// top-level task. The check uses Parent, which AddSubTask sets (loading
+						// too), so a task added straight into ChildTasks is compared against the
+						// roots instead.
 						if (item.Parent != null)
 						{
 							foreach (var task in item.Parent.ChildTasks)
@@ -308,11 +308,11 @@ namespace Dalbetix.TaskManager
 
 		public void AddSubTask(TaskInfo taskInfo)
 		{
-			// Only Parent is set here; the task is not placed into this task's ChildTasks.
 			taskInfo.Parent = this;
+			ChildTasks.Add(taskInfo);
 		}
 
-		public void GetTreePath()
+		public string GetTreePath()
 		{
 			var p = this;
 			// Builds the names of ancestors only, e.g. under A then B it gives "/A/B/". The task's
@@ -323,6 +323,7 @@ namespace Dalbetix.TaskManager
 				path = "/" + p.Parent.TaskName + path;
 				p = p.Parent;
 			}
+			return path;
 		}
 	}
 }

@@ -82,7 +82,7 @@ namespace Dalbetix.TaskManager
 
         public void OnClosing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // A clean model closes without a prompt, and its edit level is left open.
+            // A clean model closes without a prompt, and its edit level is cancelled.
             if (Model.IsDirty)
             {
                 SaveDialog sd = new SaveDialog();
@@ -116,6 +116,10 @@ namespace Dalbetix.TaskManager
                     // level intact.
                     e.Cancel = true;
                 }
+            }
+            else
+            {
+                Model.CancelEdit();
             }
         }
 

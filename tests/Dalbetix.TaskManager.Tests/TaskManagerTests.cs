@@ -31,6 +31,8 @@ namespace Dalbetix.TaskManager.Tests
             Task task = Task.CreateAsChild();
             task.TaskStatus = TaskStatus.Finished;
             Assert.Equal(100, task.Progress);
+            task.Progress = 40;
+            Assert.Equal(new object[] { 40, TaskStatus.InProgress }, new object[] { task.Progress, task.TaskStatus });
 
             task = Task.CreateAsChild();
             task.Progress = 100;
@@ -65,7 +67,6 @@ namespace Dalbetix.TaskManager.Tests
 
             TaskInfo sub = TaskInfo.CreateAsChild();
             root.AddSubTask(sub);
-            root.ChildTasks.Add(sub);
             sub.TaskName = "Sub";
             TaskInfo sibling = TaskInfo.CreateAsChild();
             root.AddSubTask(sibling);
@@ -104,6 +105,7 @@ namespace Dalbetix.TaskManager.Tests
             Assert.Equal(new object[] { plan.Id, "Plan", PriorityLevel.High, true, CirculateType.Weekly },
                 new object[] { read.Id, read.TaskName, read.PriorityLevel, read.EnableCirculate, read.CirculateInfo.CirculateType });
             TaskInfo readStep = read.ChildTasks.Single();
+            Assert.Same(read, readStep.Parent);
             Assert.Equal(new object[] { step.Id, "Step", CirculateType.Monthly },
                 new object[] { readStep.Id, readStep.TaskName, readStep.CirculateInfo.CirculateType });
         }
