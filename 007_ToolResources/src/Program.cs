@@ -25,7 +25,9 @@ namespace Tool.Resources
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardInput = true;
             p.StartInfo.RedirectStandardOutput = true;
-            p.StartInfo.RedirectStandardError = true;
+            // Errors go straight to this console: a redirected stream that is never read would
+            // fill and stall resgen.
+            p.StartInfo.RedirectStandardError = false;
             p.StartInfo.CreateNoWindow = true;
             p.Start();
             Console.WriteLine("Generate The String Resources.......");
