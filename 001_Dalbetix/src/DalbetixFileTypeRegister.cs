@@ -28,6 +28,7 @@ namespace Dalbetix
             RegistryKey root = Registry.ClassesRoot.OpenSubKey(extendName);
             if (root != null) 
             {
+                 root.Close();
                  return true;
             }
             else return false;
@@ -58,6 +59,10 @@ namespace Dalbetix
             // Both paths are quoted so spaces in the install folder or the opened file do not
             // split the command line; the shell replaces %1 with the file path.
             command.SetValue("", "\"" + _exePath + "\" \"%1\"");
+            command.Close();
+            open.Close();
+            rootIcon2.Close();
+            rootIcon.Close();
             root.Close();
         }
 
@@ -90,6 +95,10 @@ namespace Dalbetix
                 // catch below.
                 RegistryKey command = open.OpenSubKey("Command", true);
                 command.SetValue("", "\"" + _exePath + "\" \"%1\"");
+                command.Close();
+                open.Close();
+                rootIcon2.Close();
+                rootIcon.Close();
                 root.Close();
                 return true;
             }
