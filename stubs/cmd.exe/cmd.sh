@@ -1,5 +1,5 @@
 #!/bin/bash
-# Stand-in for Windows' cmd.exe host program, for Tool.Resources (007) on Linux: reads command lines
+# Stand-in for Windows' cmd.exe host program, for Tool.Resources on Linux: reads command lines
 # from stdin and runs each one (a .exe through mono, anything else as it is) until a line "exit".
 # The tool starts "cmd.exe " (with a trailing space): reach this file on PATH under that name.
 exec 2>&1
