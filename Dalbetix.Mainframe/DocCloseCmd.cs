@@ -26,13 +26,13 @@ namespace Dalbetix.Mainframe
         public void Execute(object parameter)
         {
             //弹出保存文件对话框，只对当前文档提问
-            SaveDialog s_dlg = new SaveDialog();
+            SaveDialog saveDialog = new SaveDialog();
             // Asks only about the active document, not other open ones.
-            s_dlg.JustActiveDocument = true;
-            s_dlg.ShowSDialog();
+            saveDialog.JustActiveDocument = true;
+            saveDialog.ShowSDialog();
 
             // Any result except Cancel, including declining to save, removes the panel.
-            if (s_dlg.SaveResult != SaveResult.Cancel)
+            if (saveDialog.SaveResult != SaveResult.Cancel)
             {
                 //关闭文档
                 DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels.Remove(

@@ -18,7 +18,7 @@ namespace Dalbetix.Mainframe
     /// </summary>
     public partial class MainframeView : UserControl
     {
-        private ICommand _docCllosedCmd = new DocCloseCmd();
+        private ICommand _docCloseCmd = new DocCloseCmd();
 
         public MainframeView()
         {

@@ -182,15 +182,15 @@ namespace Dalbetix.MyDocsLib
         /// </summary>
         private string GetPath()
         {
-            var re = "";
-            var cata = ParentCatalog;
-            while (cata != null)
+            var path = "";
+            var catalog = ParentCatalog;
+            while (catalog != null)
             {
-                re = cata.Title + "/" + re;
-                cata = cata.ParentCatalog;
+                path = catalog.Title + "/" + path;
+                catalog = catalog.ParentCatalog;
             }
-            re = "我的知识库/" + re;
-            return re;
+            path = "我的知识库/" + path;
+            return path;
         }
 
         /// <summary>

@@ -87,20 +87,20 @@ namespace Dalbetix.MyDocsLib
                 {
                     // An element with any other name leaves this null, and the null is added to
                     // Childs as is.
-                    IArticleNode catalog = null;
+                    IArticleNode child = null;
                     if (element.Name == "Catalog")
                     {
                         // ParentCatalog is set only after the child has been fetched. During its
                         // own fetch the child has no parent, so its path is not yet complete.
-                        catalog = FetchAsChild(element) as Catalog;
-                        (catalog as Catalog).ParentCatalog = this;
+                        child = FetchAsChild(element);
+                        (child as Catalog).ParentCatalog = this;
                     }
                     else if (element.Name == "Article")
                     {
-                        catalog = ModelBase<Article>.FetchAsChild(element);
-                        (catalog as Article).ParentCatalog = this;
+                        child = ModelBase<Article>.FetchAsChild(element);
+                        (child as Article).ParentCatalog = this;
                     }
-                    Childs.Add(catalog);
+                    Childs.Add(child);
                 }
             }
             this.DataPortal_Update();
@@ -115,15 +115,15 @@ namespace Dalbetix.MyDocsLib
                 );
             // Children are nested in Childs order, so the file mirrors the tree. Nodes that are
             // neither Catalog nor Article are not written.
-            foreach (var catalog in Childs)
+            foreach (var child in Childs)
             {
-                if (catalog is Catalog)
+                if (child is Catalog)
                 {
-                    (catalog as Catalog).SaveToXml(xml.Add);
+                    (child as Catalog).SaveToXml(xml.Add);
                 }
-                else if (catalog is Article)
+                else if (child is Article)
                 {
-                    (catalog as Article).SaveToXml(xml.Add);
+                    (child as Article).SaveToXml(xml.Add);
                 }
             }
             return xml;
@@ -162,15 +162,15 @@ namespace Dalbetix.MyDocsLib
         /// </summary>
         public string GetPath()
         {
-            var re = "";
-            var cata = ParentCatalog;
-            while (cata != null)
+            var path = "";
+            var catalog = ParentCatalog;
+            while (catalog != null)
             {
-                re = cata.Title + "/" + re;
-                cata = cata.ParentCatalog;
+                path = catalog.Title + "/" + path;
+                catalog = catalog.ParentCatalog;
             }
-            re = "我的知识库/" + re;
-            return re;
+            path = "我的知识库/" + path;
+            return path;
         }
     }
 }

@@ -43,14 +43,14 @@ namespace Dalbetix.MyDocsLib
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var ca = value as Catalog;
-            if (ca != null)
-                return ca.Id;
+            var catalog = value as Catalog;
+            if (catalog != null)
+                return catalog.Id;
             else
             {
-                var a = value as Article;
-                if (a != null)
-                    return a.Id;
+                var article = value as Article;
+                if (article != null)
+                    return article.Id;
                 else
                     return "";
             }

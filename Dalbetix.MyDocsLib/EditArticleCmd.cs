@@ -11,7 +11,7 @@ namespace Dalbetix.MyDocsLib
     {
         static EditArticleCmd _instance;
         RoutedCommand _requery;
-        bool c;
+        bool _canExcuted;
 
         public static EditArticleCmd Instance
         {
@@ -29,11 +29,11 @@ namespace Dalbetix.MyDocsLib
         {
             get
             {
-                return c;
+                return _canExcuted;
             }
             set
             {
-                c = value;
+                _canExcuted = value;
             }
         }
 

@@ -11,7 +11,7 @@ namespace Dalbetix.MyDocsLib
     {
         static NewArticleCmd _instance;
         RoutedCommand _requery;
-        bool b;
+        bool _canExcuted;
 
         public static NewArticleCmd Instance
         {
@@ -29,11 +29,11 @@ namespace Dalbetix.MyDocsLib
         {
             get
             {
-                return b;
+                return _canExcuted;
             }
             set
             {
-                b = value;
+                _canExcuted = value;
             }
         }
 

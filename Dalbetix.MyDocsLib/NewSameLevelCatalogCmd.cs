@@ -10,7 +10,7 @@ namespace Dalbetix.MyDocsLib
 
         static NewSameLevelCatalogCmd _instance;
         RoutedCommand _requery;
-        bool j;
+        bool _canExcuted;
 
         public static NewSameLevelCatalogCmd Instance
         {
@@ -26,11 +26,11 @@ namespace Dalbetix.MyDocsLib
         {
             get
             {
-                return j;
+                return _canExcuted;
             }
             set
             {
-                j = value;
+                _canExcuted = value;
             }
         }
 

@@ -10,7 +10,7 @@ namespace Dalbetix.MyDocsLib
     {
         static NewSubCatalogCmd _instance;
         RoutedCommand _requery;
-        bool i;
+        bool _canExcuted;
 
         public static NewSubCatalogCmd Instance
         {
@@ -26,11 +26,11 @@ namespace Dalbetix.MyDocsLib
         {
             get
             {
-                return i;
+                return _canExcuted;
             }
             set
             {
-                i = value;
+                _canExcuted = value;
             }
         }
 

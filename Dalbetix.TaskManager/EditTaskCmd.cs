@@ -43,11 +43,11 @@ namespace Dalbetix.TaskManager
         {
             Task t = TaskManagerService.TaskManager.SelectedTask;
             TaskEditViewModel viewModel = new TaskEditViewModel(t,true);
-            var win = IoC.Get<IWindowManager>();
+            var windowManager = IoC.Get<IWindowManager>();
             // Snapshot the task before the dialog opens so that anything the dialog changes can be
             // rolled back afterwards.
             t.BeginEdit();
-            var res = win.ShowDialog(viewModel, null);
+            var res = windowManager.ShowDialog(viewModel, null);
             
             // ShowDialog returns a nullable bool. Only an explicit true keeps the edits; false or
             // null, as when the window is simply closed, discards them.

@@ -53,10 +53,10 @@ namespace Dalbetix.TaskManager
             // The task is created before the dialog opens, but it is attached under the selected
             // task only when the dialog returns true.
             Task t = Task.CreateAsChild();
-            TaskEditViewModel win = new TaskEditViewModel(t,false);
+            TaskEditViewModel viewModel = new TaskEditViewModel(t,false);
             var wm = IoC.Get<IWindowManager>();
             // ShowDialog returns a nullable bool, so a null result is handled the same as cancel.
-            if (wm.ShowDialog(win) == true)
+            if (wm.ShowDialog(viewModel) == true)
             {
                 TaskManagerService.TaskManager.SelectedTask.Childs.Add(t);
             }

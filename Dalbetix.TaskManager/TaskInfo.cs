@@ -243,9 +243,9 @@ namespace Dalbetix.TaskManager
 				this.ChildTasks = new ObservableCollection<TaskInfo>();
 				// Only direct TaskInfo child elements are read; each one loads its own subtasks in
 				// turn.
-				foreach (var cel in data.Elements("TaskInfo"))
+				foreach (var childElement in data.Elements("TaskInfo"))
 				{
-					AddSubTask(TaskInfo.FetchAsChild(cel));
+					AddSubTask(TaskInfo.FetchAsChild(childElement));
 				}
 			}
 		}

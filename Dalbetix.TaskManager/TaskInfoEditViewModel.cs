@@ -162,7 +162,7 @@ namespace Dalbetix.TaskManager
 
         private void LoadTaskFlag()
         {
-            TaskFlagNVL tmp = DataPortal.Fetch<TaskFlagNVL>();
+            TaskFlagNVL taskFlagNVL = DataPortal.Fetch<TaskFlagNVL>();
 
             foreach (var flagStr in Enum.GetNames(typeof(Models.TaskFlag)))
             {
@@ -170,7 +170,7 @@ namespace Dalbetix.TaskManager
                 flag.TaskFlag = (Models.TaskFlag)Enum.Parse(typeof(Models.TaskFlag), flagStr);
                 // Every TaskFlag value needs an entry in TaskFlagNVL, since the lookup result is
                 // dereferenced directly.
-                flag.TaskFlagStr = tmp.GetItemByKey(flag.TaskFlag).Value;
+                flag.TaskFlagStr = taskFlagNVL.GetItemByKey(flag.TaskFlag).Value;
                 // The icon file name is the enum name, so renaming a TaskFlag member also requires
                 // renaming its image.
                 flag.IcoUri = "pack://application:,,,/Dalbetix.Resources;component/Image/Dalbetix.TaskManager/TaskFlag/" + flag.TaskFlag + ".png";

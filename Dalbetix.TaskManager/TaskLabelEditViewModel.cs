@@ -15,7 +15,7 @@ namespace Dalbetix.TaskManager
     {
         private string _labelDisplayName;
         private Color _labelColor;
-        AppointmentLabel _selLabel { get; set; }
+        AppointmentLabel _selLabel;
 
         public AppointmentLabel SelLabel
         {
@@ -103,9 +103,9 @@ namespace Dalbetix.TaskManager
                     }
 
                 }
-                AppointmentLabel m = new AppointmentLabel(this.LabelColor, LabelDisplayName);
+                AppointmentLabel newLabel = new AppointmentLabel(this.LabelColor, LabelDisplayName);
 
-                Model.Add(m);
+                Model.Add(newLabel);
                 TaskManagerService.TaskManager.SaveLabels();
 
             }

@@ -16,8 +16,8 @@ namespace Dalbetix.TaskManager
 
          private void TaskCatagoryLoaded(object sender, RoutedEventArgs e)
          {
-             ContentPresenter ck = sender as ContentPresenter;
-             TreeListRowData row = ck.DataContext as TreeListRowData;
+             ContentPresenter presenter = sender as ContentPresenter;
+             TreeListRowData row = presenter.DataContext as TreeListRowData;
              // Each time a row loads, collapsing and then expanding its parent leaves that
              // parent's whole subtree open. Root rows have no parent and are skipped.
              if (row.Node.ParentNode != null)

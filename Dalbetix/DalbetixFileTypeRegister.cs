@@ -52,16 +52,16 @@ namespace Dalbetix
             rootIcon.SetValue("", _icon);
             
             //创建文件类型的Shell子项（右键菜单）
-            RegistryKey rootIcon2 = root.CreateSubKey("Shell");            
+            RegistryKey shell = root.CreateSubKey("Shell");            
             //在Shell子项里新建Open子项，并创建Command子项，设置“Command”子项的默认值（用何程序打开关联的文件类型 指定的执行程序路径 %1）
-            RegistryKey open = rootIcon2.CreateSubKey("Open");
+            RegistryKey open = shell.CreateSubKey("Open");
             RegistryKey command = open.CreateSubKey("Command");
             // Both paths are quoted so spaces in the install folder or the opened file do not
             // split the command line; the shell replaces %1 with the file path.
             command.SetValue("", "\"" + _exePath + "\" \"%1\"");
             command.Close();
             open.Close();
-            rootIcon2.Close();
+            shell.Close();
             rootIcon.Close();
             root.Close();
         }
@@ -88,16 +88,16 @@ namespace Dalbetix
                 RegistryKey rootIcon = root.OpenSubKey("DefaultIcon", true);
                 rootIcon.SetValue("", _icon);
                 //创建文件类型的Shell子项（右键菜单）
-                RegistryKey rootIcon2 = root.OpenSubKey("Shell", true);
+                RegistryKey shell = root.OpenSubKey("Shell", true);
                 //在Shell子项里新建Open子项，并创建Command子项，设置“Command”子项的默认值（用何程序打开关联的文件类型 指定的执行程序路径 %1）
-                RegistryKey open = rootIcon2.OpenSubKey("Open", true);
+                RegistryKey open = shell.OpenSubKey("Open", true);
                 // Any missing subkey here yields null, and the following SetValue throws into the
                 // catch below.
                 RegistryKey command = open.OpenSubKey("Command", true);
                 command.SetValue("", "\"" + _exePath + "\" \"%1\"");
                 command.Close();
                 open.Close();
-                rootIcon2.Close();
+                shell.Close();
                 rootIcon.Close();
                 root.Close();
                 return true;

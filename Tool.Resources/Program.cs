@@ -11,7 +11,7 @@ namespace Tool.Resources
             Console.WriteLine("                                  Made By Jordan Vale\n\n");
             string strCurrentPath = AppDomain.CurrentDomain.BaseDirectory;
             string genTools = Path.Combine(new[] { strCurrentPath + "resgen.exe" });
-            string strOraStringResourcePath = Path.Combine(strCurrentPath, "StringResources");
+            string strStringResourcePath = Path.Combine(strCurrentPath, "StringResources");
             // Stop before starting cmd.exe, since every command sent to it would call this path;
             // the key press holds the console open so the message can be read.
             if (!File.Exists(genTools))
@@ -31,7 +31,7 @@ namespace Tool.Resources
             p.StartInfo.CreateNoWindow = true;
             p.Start();
             Console.WriteLine("Generate The String Resources.......");
-             foreach (var strResource in Directory.GetFiles(strOraStringResourcePath))
+             foreach (var strResource in Directory.GetFiles(strStringResourcePath))
                 {
                     // Only .resx names containing DalbetixStringRes are compiled. Example: a
                     // 20-character path passes when ".resx" is last found at 15.
