@@ -24,7 +24,7 @@ namespace Dalbetix.MyDocsLib
 		private DeleteArticleCmd ()
 		{
 			this.CanExcuted = true;
-			this._requery = new RoutedCommand ("Delete Catalog Cmd", typeof(DeleteArticleCmd));
+			this._requery = new RoutedCommand ("Delete Article Cmd", typeof(DeleteArticleCmd));
 		}
 		RoutedCommand _requery;
 		public static RoutedCommand Requery

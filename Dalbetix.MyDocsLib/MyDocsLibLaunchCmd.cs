@@ -25,8 +25,7 @@ namespace Dalbetix.MyDocsLib
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(NewSameLevelCatalogCmd.Requery, NewSameLevelCatalogCmd.Instance.Excuted, NewSameLevelCatalogCmd.Instance.CanExcute));
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(RenameCmd.Requery, RenameCmd.Instance.Excuted, RenameCmd.Instance.CanExcute));
             DalbetixCommandService.CommandBindings.Add(new CommandBinding(SaveDocCmd.Requery, SaveDocCmd.Instance.Excuted, SaveDocCmd.Instance.CanExcute));
-            // One ribbon button per bound command; the two catalog commands share a RoutedCommand
-            // name, so each button has its own caption.
+            // One ribbon button per bound command, each with its own caption.
             var barItems = DalbetixServiceManager.DalbetixWorkBenchService.BarItems;
             barItems.Add(new BarButtonItem { Content = "新建文章", Command = NewArticleCmd.Requery });
             barItems.Add(new BarButtonItem { Content = "编辑文章", Command = EditArticleCmd.Requery });

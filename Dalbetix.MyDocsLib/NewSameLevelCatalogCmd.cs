@@ -37,9 +37,7 @@ namespace Dalbetix.MyDocsLib
         private NewSameLevelCatalogCmd()
         {
             CanExcuted = true;
-            // The text matches NewSubCatalogCmd's. Routed commands are told apart by instance, not
-            // by name.
-            _requery = new RoutedCommand("New Article ParentCatalog", typeof(NewSameLevelCatalogCmd));
+            _requery = new RoutedCommand("New Same Level Catalog Cmd", typeof(NewSameLevelCatalogCmd));
         }
 
         public static RoutedCommand Requery

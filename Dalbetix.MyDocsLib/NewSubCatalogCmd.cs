@@ -37,7 +37,7 @@ namespace Dalbetix.MyDocsLib
         private NewSubCatalogCmd()
         {
             CanExcuted = true;
-            _requery = new RoutedCommand("New Article ParentCatalog", typeof(NewSubCatalogCmd));
+            _requery = new RoutedCommand("New Sub Catalog Cmd", typeof(NewSubCatalogCmd));
         }
 
         public static RoutedCommand Requery
