@@ -119,12 +119,11 @@ namespace Dalbetix.Core
         private XElement GetXml()
         {
             // The password is written into this XML as plain text.
-            XElement sln = new XElement("DalbetixSln",
+            return new XElement("DalbetixSln",
                 new XAttribute("SlnName", SlnName),
                 new XAttribute("Password", Password),
                 new XAttribute("LocatedDir", LocatedDir)
                 );
-            return sln;
         }
 
         #region CSLA表单验证

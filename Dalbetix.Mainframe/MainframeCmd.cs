@@ -15,8 +15,7 @@ namespace Dalbetix.Mainframe
 			var app = new Application();
 			// MainWindow is created from this once Run starts.
 			app.StartupUri = new Uri("pack://application:,,,/Dalbetix.Mainframe;Component/MainWindow.xaml");
-			var rd = new Uri("pack://application:,,,/Dalbetix.Mainframe;Component/MainframeResource.xaml");
-			app.Resources.Source = rd;
+			app.Resources.Source = new Uri("pack://application:,,,/Dalbetix.Mainframe;Component/MainframeResource.xaml");
 			// Runs before app.Run, which blocks until the application shuts down.
 			DalbetixServiceManager.Instance.OnInitFinished();
 			app.Run();

@@ -81,7 +81,7 @@ namespace Dalbetix.Mainframe
             {
                 this.AddDocumentPanel(doc);
             }
-            (DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels as INotifyCollectionChanged).CollectionChanged += (sender, args) =>
+            DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels.CollectionChanged += (sender, args) =>
                 {
                     if (args.Action == NotifyCollectionChangedAction.Add)
                     {
@@ -94,11 +94,11 @@ namespace Dalbetix.Mainframe
                     {
                         foreach (IDocumentPanel docPanel in args.OldItems)
                         {
-                            foreach (BaseLayoutItem item in ((DevExpress.Xpf.Docking.LayoutGroup)this.documentContainer).Items)
+                            foreach (BaseLayoutItem item in this.documentContainer.Items)
                             {
                                 if (item.DataContext == docPanel)
                                 {
-                                    ((DevExpress.Xpf.Docking.LayoutGroup)this.documentContainer).Remove(item);
+                                    this.documentContainer.Remove(item);
                                     // The break leaves the loop before the enumerated collection
                                     // is touched again after Remove.
                                     break;
@@ -116,7 +116,7 @@ namespace Dalbetix.Mainframe
             ddp.SetBinding(DevExpress.Xpf.Docking.BaseLayoutItem.CaptionProperty, new Binding("Caption"));
             ddp.Content = panel.Content;
             ddp.CloseCommand = new DocCloseCmd();
-            ((DevExpress.Xpf.Docking.LayoutGroup)this.documentContainer).Items.Add(ddp);
+            this.documentContainer.Items.Add(ddp);
             // ClosingBehavior is set again on every add; closing a tab removes the layout item at
             // once, so DocumentPanels is not updated by that alone and the Remove handler finds
             // nothing if the item is already gone.

@@ -131,7 +131,7 @@ namespace Dalbetix.MyDocsLib
         {
             // These attribute names must match the ones DoFetch reads. Title and Labels must not
             // be null, because XAttribute rejects a null value.
-            var xml = new XElement("Article",
+            return new XElement("Article",
                                    new XAttribute("Id", Id),
                                    new XAttribute("Title", Title),
                                    new XAttribute("Labels", Labels),
@@ -139,7 +139,6 @@ namespace Dalbetix.MyDocsLib
                                    new XAttribute("UpdateDT", UpdateDT.ToString("o")),
                                    new XAttribute("PreviewCount", PreviewCount)
                 );
-            return xml;
         }
 
         public void SaveToXml(Action<XElement> Save)

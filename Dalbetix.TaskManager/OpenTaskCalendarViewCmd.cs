@@ -62,13 +62,13 @@ namespace Dalbetix.TaskManager
             // The same calendar view model instance is always used, so a second run focuses the
             // existing tab instead of adding a duplicate. IndexOf returning -1 means it is not
             // among the document panels yet.
-            if (DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels.IndexOf((IDocumentPanel)TaskManagerService.TaskCalendarViewModel) == -1)
+            if (DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels.IndexOf(TaskManagerService.TaskCalendarViewModel) == -1)
             {
-                DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels.Add((IDocumentPanel)TaskManagerService.TaskCalendarViewModel);
+                DalbetixServiceManager.DalbetixWorkBenchService.DocumentPanels.Add(TaskManagerService.TaskCalendarViewModel);
             }
             else
             {
-                DalbetixServiceManager.DalbetixWorkBenchService.FocusedDocumentPanel = (IDocumentPanel)TaskManagerService.TaskCalendarViewModel;
+                DalbetixServiceManager.DalbetixWorkBenchService.FocusedDocumentPanel = TaskManagerService.TaskCalendarViewModel;
             }
         }
 

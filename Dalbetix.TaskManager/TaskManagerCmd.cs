@@ -11,8 +11,7 @@ namespace Dalbetix.TaskManager
 		{
 			// Links the new-task command to its execute and can-execute handlers; Run must be
 			// called before the command can take effect.
-			CommandBinding newTaskCmd = new CommandBinding(NewTaskCmd.Requery,NewTaskCmd.Instance.Excuted,NewTaskCmd.Instance.CanExcute);
-			DalbetixCommandService.CommandBindings.Add(newTaskCmd);
+			DalbetixCommandService.CommandBindings.Add(new CommandBinding(NewTaskCmd.Requery,NewTaskCmd.Instance.Excuted,NewTaskCmd.Instance.CanExcute));
 		}
 	}
 }

@@ -79,9 +79,8 @@ namespace Dalbetix
                 {
                     return false;
                 }
-                string extendName = _extendName;
                 //读取文件类型根项，尝试打开扩展名的子键 如果扩展名不存在，返回null
-                RegistryKey root = Registry.ClassesRoot.OpenSubKey(extendName, true);
+                RegistryKey root = Registry.ClassesRoot.OpenSubKey(_extendName, true);
                 // Rewrites every value so a moved Dalbetix.exe or icon is picked up.
                 root.SetValue("", _description);
                 //在文件类型的子项里创建DefaultIcon子项，并设置默认子项的默认值（设定文件关联类型的图表 图表文件路径/index）

@@ -10,7 +10,7 @@ namespace Tool.Resources
             Console.WriteLine("***********This is the resources Generator********");
             Console.WriteLine("                                  Made By Jordan Vale\n\n");
             string strCurrentPath = AppDomain.CurrentDomain.BaseDirectory;
-            string genTools = Path.Combine(new[] { strCurrentPath + "resgen.exe" });
+            string genTools = strCurrentPath + "resgen.exe";
             string strStringResourcePath = Path.Combine(strCurrentPath, "StringResources");
             // Stop before starting cmd.exe, since every command sent to it would call this path;
             // the key press holds the console open so the message can be read.
