@@ -21,7 +21,7 @@ namespace Tool.Resources
                 return;
             }
             Process p = new Process();
-            p.StartInfo.FileName = "cmd.exe ";
+            p.StartInfo.FileName = "cmd.exe";
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardInput = true;
             p.StartInfo.RedirectStandardOutput = true;

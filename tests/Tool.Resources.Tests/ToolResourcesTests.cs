@@ -13,12 +13,12 @@ namespace Tool.Resources.Tests
 
         public ToolResourcesTests()
         {
-            // The README's layout: the tool, StringResources beside it, the cmd.exe stand-in on PATH as "cmd.exe ".
+            // The README's layout: the tool, StringResources beside it, the cmd.exe stand-in on PATH as "cmd.exe".
             string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             Directory.CreateDirectory(StringResources);
             Directory.CreateDirectory(Path.Combine(root, "cmd"));
             File.Copy(Path.Combine(baseDir, "Tool.Resources.exe"), Path.Combine(App, "Tool.Resources.exe"));
-            File.Copy(Path.Combine(baseDir, "cmd.sh"), Path.Combine(root, "cmd", "cmd.exe "));
+            File.Copy(Path.Combine(baseDir, "cmd.sh"), Path.Combine(root, "cmd", "cmd.exe"));
             foreach (var name in new[] { "DalbetixStringResA", "DalbetixStringResB", "Other" })
             {
                 File.WriteAllText(Path.Combine(StringResources, name + ".resx"),
