@@ -36,7 +36,7 @@ namespace Dalbetix.MyDocsLib
 		
 		public void Excuted (object sender, ExecutedRoutedEventArgs e)
 		{
-            Article c = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Article;
+            Article article = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Article;
 		}
 		
 		public void CanExcute (object sender, CanExecuteRoutedEventArgs e)

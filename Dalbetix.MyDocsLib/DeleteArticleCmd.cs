@@ -37,11 +37,11 @@ namespace Dalbetix.MyDocsLib
 		public void Excuted (object sender, ExecutedRoutedEventArgs e)
 		{
             // Precondition: CanExcute enables the command only for an Article selection.
-            Article c = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Article;
+            Article article = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Article;
             // Deletion happens only after Yes on the warning prompt.
-            if (MessageBox.Show("确定要删除文章 " + c.Title + " 吗？", "提醒", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+            if (MessageBox.Show("确定要删除文章 " + article.Title + " 吗？", "提醒", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {
-                MyDocsLibManager.Instance.ArticleManager.DelArticle(c);
+                MyDocsLibManager.Instance.ArticleManager.DelArticle(article);
 			}
 			
 		}

@@ -38,11 +38,11 @@ namespace Dalbetix.MyDocsLib
 		public void Excuted (object sender, ExecutedRoutedEventArgs e)
 		{
             // Precondition: CanExcute enables the command only while a Catalog is selected.
-            Catalog c = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog;
+            Catalog catalog = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog;
             // Deletion runs only on Yes.
-            if (MessageBox.Show("将会删除目录: " + c.Title + "包括下面的文章，确定要删除该目录吗？", "提醒", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
+            if (MessageBox.Show("将会删除目录: " + catalog.Title + "包括下面的文章，确定要删除该目录吗？", "提醒", MessageBoxButton.YesNo, MessageBoxImage.Warning) == MessageBoxResult.Yes)
             {
-                MyDocsLibManager.Instance.ArticleManager.DelCatalog(c);
+                MyDocsLibManager.Instance.ArticleManager.DelCatalog(catalog);
 			}
 			
 		}

@@ -55,17 +55,17 @@ namespace Dalbetix.MyDocsLib
 		{
             // Articles are only created under a catalog; any other selection, or none, does
             // nothing.
-            Catalog c = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog;
-            if (c == null)
+            Catalog catalog = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog;
+            if (catalog == null)
             {
                 return;
             }
             Article article = Article.CreateAsChild();
-            c.Childs.Add(article);
+            catalog.Childs.Add(article);
             ArticleViewModel vm = new ArticleViewModel(article);
             // The article is in the catalog's Childs and linked back to it before Save, so the
             // saved library holds both sides.
-            vm.Model.ParentCatalog = (c);
+            vm.Model.ParentCatalog = catalog;
             MyDocsLibManager.Instance.ArticleManager.Save();
 
             //打开这个Model

@@ -50,23 +50,23 @@ namespace Dalbetix.MyDocsLib
 
         public void Excuted(object sender, ExecutedRoutedEventArgs e)
         {
-            Catalog c = Catalog.CreateAsChild();
+            Catalog catalog = Catalog.CreateAsChild();
             // A selected root catalog has no parent to share, so its sibling goes into Roots, as
             // with an empty selection.
             if (MyDocsLibManager.Instance.ArticleManager.SelectedNode == null || (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog == null)
             {
-                c.Title = "新建目录";
-                MyDocsLibManager.Instance.ArticleManager.Roots.Add(c);
-                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Same Level ParentCatalog Cmd: Add A New ParentCatalog: " + c.Title + " in 我的知识库/");
+                catalog.Title = "新建目录";
+                MyDocsLibManager.Instance.ArticleManager.Roots.Add(catalog);
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Same Level ParentCatalog Cmd: Add A New ParentCatalog: " + catalog.Title + " in 我的知识库/");
             }
             else
             {
-                c.Title = "新建目录";
-                (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog.Childs.Add(c);
+                catalog.Title = "新建目录";
+                (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog.Childs.Add(catalog);
                 // The new catalog takes the selected node's parent, both in Childs and as its
                 // ParentCatalog, before GetPath and Save.
-                c.ParentCatalog = (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog;
-                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Same Level ParentCatalog Cmd: Add A New ParentCatalog: " + c.Title + " in: "+c.GetPath());
+                catalog.ParentCatalog = (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).ParentCatalog;
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Same Level ParentCatalog Cmd: Add A New ParentCatalog: " + catalog.Title + " in: "+catalog.GetPath());
             }
             MyDocsLibManager.Instance.ArticleManager.Save();
         }

@@ -50,22 +50,22 @@ namespace Dalbetix.MyDocsLib
 
         public void Excuted(object sender, ExecutedRoutedEventArgs e)
         {
-            Catalog c = Catalog.CreateAsChild();
+            Catalog catalog = Catalog.CreateAsChild();
             // With no selection the catalog goes into Roots and gets no ParentCatalog. A null
             // ParentCatalog is what NewSameLevelCatalogCmd treats as a root.
             if (MyDocsLibManager.Instance.ArticleManager.SelectedNode == null)
             {
-                c.Title = "新建目录";
-                MyDocsLibManager.Instance.ArticleManager.Roots.Add(c);
-                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("新建目录命令: 新建‘"+c.Title+"在‘我的知识库/’路径下");
+                catalog.Title = "新建目录";
+                MyDocsLibManager.Instance.ArticleManager.Roots.Add(catalog);
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("新建目录命令: 新建‘"+catalog.Title+"在‘我的知识库/’路径下");
             }
             else
             {
-                c.Title = "新建目录";
-                (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).Childs.Add(c);
+                catalog.Title = "新建目录";
+                (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).Childs.Add(catalog);
                 // The parent link is set before the log line calls GetPath and before Save.
-                c.ParentCatalog = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog;
-                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Sub ParentCatalog Cmd: Add A New ParentCatalog: " + (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).Title + " in: " + c.GetPath());
+                catalog.ParentCatalog = MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog;
+                Dalbetix.Core.DalbetixServiceManager.LogServ.Info("New Sub ParentCatalog Cmd: Add A New ParentCatalog: " + (MyDocsLibManager.Instance.ArticleManager.SelectedNode as Catalog).Title + " in: " + catalog.GetPath());
             }
             // Both branches save, so the new catalog is kept at once.
             MyDocsLibManager.Instance.ArticleManager.Save();

@@ -41,23 +41,23 @@ namespace Dalbetix.TaskManager
 
         public void Excuted(object sender, ExecutedRoutedEventArgs e)
         {
-            Task t = TaskManagerService.TaskManager.SelectedTask;
-            TaskEditViewModel viewModel = new TaskEditViewModel(t,true);
+            Task task = TaskManagerService.TaskManager.SelectedTask;
+            TaskEditViewModel viewModel = new TaskEditViewModel(task,true);
             var windowManager = IoC.Get<IWindowManager>();
             // Snapshot the task before the dialog opens so that anything the dialog changes can be
             // rolled back afterwards.
-            t.BeginEdit();
+            task.BeginEdit();
             var res = windowManager.ShowDialog(viewModel, null);
             
             // ShowDialog returns a nullable bool. Only an explicit true keeps the edits; false or
             // null, as when the window is simply closed, discards them.
             if (res==true)
             {
-                t.ApplyEdit();
+                task.ApplyEdit();
             }
             else
             {
-                t.CancelEdit();
+                task.CancelEdit();
             }
         }
 

@@ -52,13 +52,13 @@ namespace Dalbetix.TaskManager
         {
             // The task is created before the dialog opens, but it is attached under the selected
             // task only when the dialog returns true.
-            Task t = Task.CreateAsChild();
-            TaskEditViewModel viewModel = new TaskEditViewModel(t,false);
+            Task task = Task.CreateAsChild();
+            TaskEditViewModel viewModel = new TaskEditViewModel(task,false);
             var wm = IoC.Get<IWindowManager>();
             // ShowDialog returns a nullable bool, so a null result is handled the same as cancel.
             if (wm.ShowDialog(viewModel) == true)
             {
-                TaskManagerService.TaskManager.SelectedTask.Childs.Add(t);
+                TaskManagerService.TaskManager.SelectedTask.Childs.Add(task);
             }
         }
 

@@ -55,12 +55,12 @@ namespace Dalbetix.TaskManager
 		{
 			// The task is created before the dialog and is attached to the selected task's parent
 			// only if the dialog returns true. A false or null result leaves it unattached.
-			Task t = ModelBase<Task>.CreateAsChild();
-			TaskEditViewModel viewModel = new TaskEditViewModel(t, false);
+			Task task = ModelBase<Task>.CreateAsChild();
+			TaskEditViewModel viewModel = new TaskEditViewModel(task, false);
 			Caliburn.Micro.IWindowManager windowManager = Caliburn.Micro.IoC.Get<Caliburn.Micro.IWindowManager>();
 			if(windowManager.ShowDialog(viewModel, null) == true)
 			{
-				TaskManagerService.TaskManager.SelectedTask.ParentTask.Childs.Add(t);
+				TaskManagerService.TaskManager.SelectedTask.ParentTask.Childs.Add(task);
 			}
 		}
 		
