@@ -94,14 +94,14 @@ namespace Dalbetix.Core
         {
             // fetchParam must be an XElement carrying the SlnName, Password and LocatedDir
             // attributes; a null element or a missing attribute throws.
-            XElement x = fetchParam as XElement;
+            XElement xml = fetchParam as XElement;
             base.DoFetch(fetchParam);
             using (BypassPropertyChecks)
             {
-                SlnName = (x.Attribute("SlnName").Value);
+                SlnName = (xml.Attribute("SlnName").Value);
                 TempDir = Path.Combine(DalbetixServiceManager.RootPath, "DebugSlnTempDir", "DebugTempDir_" + SlnName);
-                Password = (x.Attribute("Password").Value);
-                LocatedDir = x.Attribute("LocatedDir").Value;
+                Password = (xml.Attribute("Password").Value);
+                LocatedDir = xml.Attribute("LocatedDir").Value;
             }
 
         }

@@ -37,8 +37,8 @@ namespace Dalbetix.Mainframe
 			if (e.Action == NotifyCollectionChangedAction.Add)
 				CommandBindings.AddRange(e.NewItems);
 			else if (e.Action == NotifyCollectionChangedAction.Remove)
-				foreach (CommandBinding o in e.OldItems)
-					CommandBindings.Remove(o);
+				foreach (CommandBinding binding in e.OldItems)
+					CommandBindings.Remove(binding);
 		}
 	}
 }

@@ -388,9 +388,9 @@ namespace Dalbetix.TaskManager
                       // give 100. A parent with no children stays 0.
                       parent.Progress = 0;
                       int sum = 0;
-                      foreach (Task t0 in parent.Childs)
+                      foreach (Task child in parent.Childs)
                       {
-                          sum += t0.Progress;
+                          sum += child.Progress;
                       }
                       // The assignment triggers the parent's progress rule, which also sets the
                       // parent's status.
@@ -533,18 +533,18 @@ namespace Dalbetix.TaskManager
             // children. The start rule ran against the old end, so it is checked again.
             EndDT = Childs[0].EndDT;
             BusinessRules.CheckRules(StartDTProperty);
-            foreach (Task t in Childs)
+            foreach (Task child in Childs)
             {
-                if ((t.StartDT - StartDT).Ticks < 0)
+                if ((child.StartDT - StartDT).Ticks < 0)
                 {
-                    StartDT = t.StartDT;
+                    StartDT = child.StartDT;
                     // Raises change notice again so bindings refresh even within this
                     // recomputation.
                     OnPropertyChanged(StartDTProperty);
                 }
-                if ((EndDT - t.EndDT).Ticks < 0)
+                if ((EndDT - child.EndDT).Ticks < 0)
                 {
-                    EndDT = t.EndDT;
+                    EndDT = child.EndDT;
                     OnPropertyChanged(EndDTProperty);
                 }
             }
