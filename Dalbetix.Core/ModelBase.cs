@@ -15,7 +15,7 @@ namespace Dalbetix
     public abstract class ModelBase<T> : BusinessBase<T> where T : ModelBase<T>
     {
         /// <summary>
-        /// A static factory method to create a new ClassBase
+        /// A static factory method to create a new model
         /// as a child of another object.
         /// </summary>
         /// <returns>The new object created.</returns>
@@ -28,7 +28,7 @@ namespace Dalbetix
         }
 
         /// <summary>
-        /// A static factory method to create a new ClassBase
+        /// A static factory method to create a new model
         /// as a child of another object.
         /// </summary>
         /// <param name="createParam">An Object containing parameter data required during the create operation</param>
@@ -39,7 +39,7 @@ namespace Dalbetix
         }
 
         /// <summary>
-        /// A static factory method to fetch a new ClassBase
+        /// A static factory method to fetch a new model
         /// as a child of another object.
         /// </summary>
         /// <returns>The fetched object.</returns>
@@ -49,7 +49,7 @@ namespace Dalbetix
         }
 
         /// <summary>
-        /// A static factory method to Fetch a new ClassBase
+        /// A static factory method to Fetch a new model
         /// as a child of another object.
         /// </summary>
         /// <param name="fetchParam">An Object containing parameter data required during the fetch operation</param>
